@@ -106,5 +106,19 @@ namespace LorriMex
 
             return Out;
         }
+
+        /// <summary>
+        /// Removes the entry with this key and this value, other values under the key stay
+        /// </summary>
+        public void Remove(K Key, V Value)
+        {
+            HashLine l = _Hashes[CalculateHash(Key)];
+            if (l == null)
+                return;
+
+            int i = l.FindIndex(Item => Item.Key.Equals(Key) && Equals(Item.Value, Value));
+            if (i != -1)
+                l.RemoveAt(i);
+        }
     }
 }

@@ -105,7 +105,7 @@ namespace LorriMex.HTMLParser
                 Ch = NextAndPeek();
                 while (!EOF() && Ch!='\r' && Ch!='\n' && Ch != Term)
                 {
-                    if (Ch == '\\' && PeekNextChar() == Term)
+                    if (Ch == '\\' && Peek(2) == "\\" + Term)
                         Ch = NextAndPeek();
                     s += Ch;
                     Ch = NextAndPeek();
@@ -212,6 +212,7 @@ namespace LorriMex.HTMLParser
                             {
                                 Tags.Pop();
                                 Cur = Tags.Last();
+                                h.Parent = Cur;
                             }
                             Cur.Children.Add(h);
                             if (SelfCloser && !Type.SelfCloser)
