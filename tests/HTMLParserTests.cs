@@ -39,6 +39,7 @@ namespace Tests
             Assert.Equal("Hi boldend", P.Txt);
             Assert.Empty(Dom.TagTypes.FindTag("b").Tags);
             Assert.DoesNotContain("hidden", Dom.Root.TxtBelow());
+            Assert.Equal("x", new HTMLParser("<p>x</p>< ", "").Parse().Root.Children[0].Txt);
         }
 
         [Fact]
@@ -48,9 +49,9 @@ namespace Tests
             HTMLTag Div = Root.Children[0].Children[0];
 
             Assert.Same(Div, Root.Navigate(":html/#main"));
-            Assert.Equal("Apple", Root.Navigate(":html/#ma*/:td").Txt);
-            Assert.Equal("cheap", Root.Navigate(":html/*/=1.2*").Txt);
-            Assert.Equal("cheap", Root.Navigate(":html/:div/$DATA-price").Txt);
+            Assert.Equal("Apple", Root.Navigate(":html/#ma*/:table/:tr/:td").Txt);
+            Assert.Equal("cheap", Root.Navigate(":html/*/*/*/=1.2*").Txt);
+            Assert.Equal("cheap", Root.Navigate(":html/:div/*/:tr/$DATA-price").Txt);
             Assert.Equal("Next", Root.Navigate(":html/:div/next").Txt);
             Assert.Same(Div.Children[0], Root.Navigate(":html/:div/.prices"));
             Assert.Null(Root.Navigate(":html/:div/.nothing"));
@@ -85,8 +86,8 @@ namespace Tests
             HTMLTag First = Div.Children[0];
             HTMLTag Last = Div.Children[Div.Children.Count - 1];
 
-            Assert.Equal(" Apple cheap Next", Div.TxtBelow());
-            Assert.Equal("tr", Div.NextChild(First).TagType.Name);
+            Assert.Equal("   Apple cheap Next", Div.TxtBelow());
+            Assert.Equal("a", Div.NextChild(First).TagType.Name);
             Assert.Same(First, Div.PreviousChild(Div.Children[1]));
             Assert.Null(Div.PreviousChild(First));
             Assert.Null(Div.NextChild(Last));

@@ -94,6 +94,8 @@ namespace Tests
 
             Assert.Equal("http://shop/list?a=1&b=2",
                          InternetUtils.RestrictQueryArgs(Url, new StringList(new[] { "a", "z", "b" })));
+            Assert.Equal("http://shop/list?q=a%26b%3dc+d%23e&t=1&t=2",
+                         InternetUtils.RestrictQueryArgs("http://shop/list?t=1&q=a%26b%3Dc+d%23e&t=2", new StringList(new[] { "q", "t" })));
             Assert.Equal("http://shop/list", InternetUtils.RestrictQueryArgs("http://shop/list", new StringList()));
             Assert.Equal("3", InternetUtils.ReturnQueryArg(Url, "c"));
             Assert.Null(InternetUtils.ReturnQueryArg(Url, "z"));

@@ -21,9 +21,12 @@ namespace LorriMex
             {
                 if (QueryArgs[Key] != null)
                 {
-                    if (added) SafeUrl += "&";
-                    SafeUrl += Key + "=" + QueryArgs[Key];
-                    added = true;
+                    foreach (string Value in QueryArgs.GetValues(Key))
+                    {
+                        if (added) SafeUrl += "&";
+                        SafeUrl += Key + "=" + HttpUtility.UrlEncode(Value);
+                        added = true;
+                    }
                 }
             }
 

@@ -70,8 +70,8 @@ namespace LorriMex.HTMLParser {
             TagTypes.Add(new HTMLTagType("div"));
             TagTypes.Add(new HTMLTagType("span"));
 
-            TagTypes.Add(new HTMLTagType("table", false, true));
-            TagTypes.Add(new HTMLTagType("tr", false, true));
+            TagTypes.Add(new HTMLTagType("table", false, false));
+            TagTypes.Add(new HTMLTagType("tr", false, false));
             TagTypes.Add(new HTMLTagType("td", false, false));
 
             // Of the built-in kinds, li is the only one marked both useless when empty and often

@@ -138,6 +138,8 @@ namespace LorriMex.HTMLParser
                 if (Ch == '<')
                 {
                     SkipWhite();
+                    if (EOF())
+                        break;
                     Ch = NextChar();
                     if (Ch == '/')
                     {
