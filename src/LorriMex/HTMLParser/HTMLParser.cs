@@ -165,8 +165,6 @@ namespace LorriMex.HTMLParser
                         HTMLPropertyList Properties = new HTMLPropertyList();
 
                         string TagName = Ch + NextIdent();
-                        if (TagName == "a")
-                            TagName = "a";
                         HTMLTagType Type = Out.TagTypes.FindOrAdd(TagName);
 
                         string Class = null;
