@@ -195,12 +195,12 @@ namespace LorriMex.HTMLParser
                             SkipWhite();
                         }
 
-                        bool SelfCloser = true;
+                        bool NeedsCloser = true;
                         if (Peek(2) == "/>")
                         {
                             NextChar();
                             NextChar();
-                            SelfCloser = false;
+                            NeedsCloser = false;
                         }
                         else if (PeekNextChar() == '>') NextChar();
 
@@ -215,7 +215,7 @@ namespace LorriMex.HTMLParser
                                 h.Parent = Cur;
                             }
                             Cur.Children.Add(h);
-                            if (SelfCloser && !Type.SelfCloser)
+                            if (NeedsCloser && !Type.SelfCloser)
                             {
                                 Tags.Add(h);
                                 Cur = h;
